@@ -257,6 +257,9 @@ namespace _4Numbers
 					// ACHAT DE LA SOLUTION
 					AjouterDiams (-30);
 					idLevelEnCours+=1;
+					preferencesEditor = preferences.Edit ();
+					preferencesEditor.PutInt ("playerLevel", idLevelEnCours);
+					preferencesEditor.Apply ();
 					ChargerNiveauEnCours ();
 				} else {
 					Toast.MakeText (this, Resources.GetString (Resource.String.not_enough_diams), ToastLength.Short).Show ();
