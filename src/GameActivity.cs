@@ -562,13 +562,13 @@ namespace _4Numbers
 
 		private void OuvrirMailContact ()
 		{
-			// The message/rfc822 type limits the chooser to e-mail apps.
+			// The message/rfc822 type limits the chooser to e-mail apps; with none, the chooser says so.
 			Intent email = new Intent (Intent.ActionSend);
 			email.PutExtra (Intent.ExtraEmail, new string[]{ "contact@mail.example" });
 			email.PutExtra (Intent.ExtraSubject, "[4 Numbers Android] - Contact");
 			email.SetType ("message/rfc822");
 
-			StartActivity (email);
+			StartActivity (Intent.CreateChooser (email, "Contact"));
 		}
 
 		/**************************************************************/
@@ -587,6 +587,16 @@ namespace _4Numbers
 			{
 				Toast.MakeText (this, Resources.GetString (Resource.String.noPlayStore), ToastLength.Short).Show ();
 			}
+		}
+
+		/**************************************************************/
+
+		protected override void OnDestroy ()
+		{
+			base.OnDestroy ();
+			soundTap.Release ();
+			soundTapRevert.Release ();
+			soundWin.Release ();
 		}
 
 		/**************************************************************/

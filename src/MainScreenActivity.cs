@@ -172,6 +172,13 @@ namespace _4Numbers
 			dialog.Show();
 		}
 
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			soundTap.Release();
+			soundPlay.Release();
+		}
+
 		private void OuvrirMailContact()
 		{
 			Intent emailIntent = new Intent(Intent.ActionSend);
@@ -180,7 +187,7 @@ namespace _4Numbers
 			emailIntent.PutExtra(Intent.ExtraSubject, "[4 Numbers Android] - Contact");
 			emailIntent.SetType("message/rfc822");
 
-			StartActivity(emailIntent);
+			StartActivity(Intent.CreateChooser(emailIntent, "Contact"));
 		}
 
 		private void OuvrirPageReview()

@@ -16,6 +16,7 @@ public class JeuTests
 	{
 		Environment.SetEnvironmentVariable ("ANDROID_DATA", Directory.CreateTempSubdirectory ().FullName);
 		Context.Fenetres.Clear ();
+		Context.SansApplication.Clear ();
 		Console.SetOut (sortie);
 	}
 
@@ -61,6 +62,10 @@ public class JeuTests
 		Assert.StartsWith ("== GameActivity ==", Jouer ("tap buttonJouer"));
 		Assert.StartsWith ("== MainScreenActivity ==", Taper ("back", "tap buttonContact"));
 		Assert.Contains ("intent: android.intent.action.SEND message/rfc822 android.intent.extra.EMAIL=contact@mail.example", sortie.ToString ());
+		// With no mail app the system's chooser says so, and the app stays open
+		Context.SansApplication.Add (Intent.ActionSend);
+		Assert.StartsWith ("== MainScreenActivity ==", Taper ("tap buttonContact"));
+		Assert.EndsWith ("chooser: no app\n", sortie.ToString ());
 	}
 
 	[Fact]
@@ -157,6 +162,17 @@ public class JeuTests
 		Assert.True (Preferences.GetBoolean ("alreadyComment", false));
 		Resoudre ();
 		Assert.StartsWith ("== GameActivity ==\ntextTitle: 13", Taper ("tap buttonContinuer"));
+	}
+
+	[Fact]
+	public void Continuer_LAvisNegatifSansApplicationDeMailLaisseLeJeuOuvert ()
+	{
+		Sauver ("playerLevel", 11);
+		Context.SansApplication.Add (Intent.ActionSend);
+		Jouer ("tap buttonJouer");
+		Resoudre ();
+		Assert.StartsWith ("== GameActivity ==\ntextTitle: 12", Taper ("tap buttonContinuer", "tap buttonNo", "tap buttonYes"));
+		Assert.Equal ("chooser: no app\n", sortie.ToString ());
 	}
 
 	[Fact]

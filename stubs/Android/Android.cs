@@ -76,6 +76,8 @@ namespace Android.Content
 	{
 		// Les fenetres ouvertes, du fond vers le dessus: activites et dialogues
 		public static readonly List<object> Fenetres = new ();
+		// Les actions qu'aucune autre application ne prend sur ce telephone (vide: toutes sont prises)
+		public static readonly List<string> SansApplication = new ();
 
 		public AssetManager Assets { get; } = new AssetManager ();
 		public Resources Resources { get; } = new Resources ();
@@ -86,8 +88,16 @@ namespace Android.Content
 		public void StartActivity (Intent intent)
 		{
 			if (intent.Classe == null) {
-				// Une autre application le prend
-				Console.WriteLine ("intent: " + intent);
+				// Le choix du systeme passe la cible a l'application choisie, ou dit qu'aucune ne la prend
+				if (intent.Cible != null && SansApplication.Contains (intent.Cible.action))
+					Console.WriteLine ("chooser: no app");
+				else if (intent.Cible != null)
+					StartActivity (intent.Cible);
+				else if (SansApplication.Contains (intent.action))
+					throw new ActivityNotFoundException ();
+				else
+					// Une autre application le prend
+					Console.WriteLine ("intent: " + intent);
 				return;
 			}
 			Resources.R ??= intent.Classe.Assembly.GetTypes ().First (t => t.Name == "Resource");
@@ -103,7 +113,9 @@ namespace Android.Content
 		public const string ExtraEmail = "android.intent.extra.EMAIL", ExtraSubject = "android.intent.extra.SUBJECT";
 
 		internal Type Classe;
-		string action, type;
+		internal Intent Cible;
+		internal string action;
+		string type;
 		Android.Net.Uri data;
 		readonly List<string> extras = new ();
 
@@ -114,6 +126,8 @@ namespace Android.Content
 		}
 
 		public Intent (Context context, Type classe) => Classe = classe;
+
+		public static Intent CreateChooser (Intent cible, string titre) => new Intent ("android.intent.action.CHOOSER") { Cible = cible };
 
 		public void PutExtra (string nom, string valeur) => extras.Add (nom + "=" + valeur);
 		public void PutExtra (string nom, string[] valeurs) => PutExtra (nom, string.Join (",", valeurs));
@@ -202,7 +216,12 @@ namespace Android.App
 		protected internal virtual void OnCreate (Android.OS.Bundle savedInstanceState) { }
 		public void SetContentView (int layout) => Contenu = LayoutInflater.Inflate (layout, null);
 		public T FindViewById<T> (int id) where T : View => Contenu.FindViewById<T> (id);
-		public void Finish () => Fenetres.Remove (this);
+		protected virtual void OnDestroy () { }
+		public void Finish ()
+		{
+			Fenetres.Remove (this);
+			OnDestroy ();
+		}
 	}
 
 	public class AlertDialog
@@ -341,5 +360,6 @@ namespace Android.Media
 		}
 
 		public void Start () { }
+		public void Release () { }
 	}
 }
