@@ -88,12 +88,14 @@ namespace Android.Content
 		public void StartActivity (Intent intent)
 		{
 			if (intent.Classe == null) {
-				// Le choix du systeme passe la cible a l'application choisie, ou dit qu'aucune ne la prend
-				if (intent.Cible != null && SansApplication.Contains (intent.Cible.action))
-					Console.WriteLine ("chooser: no app");
-				else if (intent.Cible != null)
-					StartActivity (intent.Cible);
-				else if (SansApplication.Contains (intent.action))
+				if (intent.Cible != null) {
+					// Le choix du systeme passe la cible a l'application choisie, ou dit qu'aucune ne la prend
+					try {
+						StartActivity (intent.Cible);
+					} catch (ActivityNotFoundException) {
+						Console.WriteLine ("chooser: no app");
+					}
+				} else if (SansApplication.Contains (intent.action))
 					throw new ActivityNotFoundException ();
 				else
 					// Une autre application le prend
