@@ -547,12 +547,12 @@ namespace _4Numbers
 			TextView popUpTextMessage = customView.FindViewById<TextView> (Resource.Id.textMessage);
 			popUpTextMessage.SetTypeface (fontITC, TypefaceStyle.Normal);
 
-			Button popUpButtonNo = customView.FindViewById<Button> (Resource.Id.buttonOK);
-			popUpButtonNo.SetTypeface (fontITC, TypefaceStyle.Bold);
+			Button popUpButtonOK = customView.FindViewById<Button> (Resource.Id.buttonOK);
+			popUpButtonOK.SetTypeface (fontITC, TypefaceStyle.Bold);
 
 			/************ BUTTON ACTIONS ***************/
 
-			popUpButtonNo.Click += delegate {
+			popUpButtonOK.Click += delegate {
 				dialog.Dismiss ();
 			};
 			dialog.Show ();
