@@ -213,27 +213,27 @@ namespace _4Numbers
 
 			TextView popUpTextTitle = customView.FindViewById<TextView> (Resource.Id.textTitle);
 			TextView popUpTextMessage = customView.FindViewById<TextView> (Resource.Id.textMessage);
-			TextView popUpTextReview = customView.FindViewById<TextView> (Resource.Id.buttonReview);
-			Button popUpButtonDiams15 = customView.FindViewById<Button> (Resource.Id.buttonDiams15);
-			Button popUpButtonDiams30 = customView.FindViewById<Button> (Resource.Id.buttonDiams30);
-			Button popUpButtonDiams50 = customView.FindViewById<Button> (Resource.Id.buttonDiams50);
+			TextView popUpTextVideo = customView.FindViewById<TextView> (Resource.Id.buttonReview);
+			Button popUpButtonFermer = customView.FindViewById<Button> (Resource.Id.buttonDiams15);
+			Button popUpButtonUneFleche = customView.FindViewById<Button> (Resource.Id.buttonDiams30);
+			Button popUpButtonSauterNiveau = customView.FindViewById<Button> (Resource.Id.buttonDiams50);
 
 			popUpTextTitle.SetTypeface (fontITC, TypefaceStyle.Normal);
 			popUpTextMessage.SetTypeface (fontITC, TypefaceStyle.Normal);
-			popUpTextReview.SetTypeface (fontITC, TypefaceStyle.Normal);
-			popUpButtonDiams15.SetTypeface (fontITC, TypefaceStyle.Bold);
-			popUpButtonDiams30.SetTypeface (fontITC, TypefaceStyle.Bold);
-			popUpButtonDiams50.SetTypeface (fontITC, TypefaceStyle.Bold);
+			popUpTextVideo.SetTypeface (fontITC, TypefaceStyle.Normal);
+			popUpButtonFermer.SetTypeface (fontITC, TypefaceStyle.Bold);
+			popUpButtonUneFleche.SetTypeface (fontITC, TypefaceStyle.Bold);
+			popUpButtonSauterNiveau.SetTypeface (fontITC, TypefaceStyle.Bold);
 
 			/************ BUTTON ACTIONS ***************/
 
-			popUpButtonDiams15.Click += delegate {
+			popUpButtonFermer.Click += delegate {
 				soundTap.Start ();
 				dialog.Dismiss ();
 			};
 			// This button costs 15 gems and reveals only the first operator; the other two slots
 			// are cleared so the player goes on from the given start.
-			popUpButtonDiams30.Click += delegate {
+			popUpButtonUneFleche.Click += delegate {
 				soundTap.Start ();
 				if (nombreDiams >= 15) {
 
@@ -250,7 +250,7 @@ namespace _4Numbers
 			};
 			// This button costs 30 gems and skips the level: the id moves up by one and the next
 			// level loads. No end-of-level reward or interstitial applies here.
-			popUpButtonDiams50.Click += delegate {
+			popUpButtonSauterNiveau.Click += delegate {
 				soundWin.Start ();
 				if (nombreDiams >= 30) {
 
@@ -269,7 +269,7 @@ namespace _4Numbers
 			// The rewarded-video link is shown only when an ad is already loaded when the dialog
 			// opens; the click checks again because the ad may have been shown or dropped since.
 			if (adRewardedInterstitial.IsLoaded) {
-				popUpTextReview.Click += delegate {
+				popUpTextVideo.Click += delegate {
 				if (adRewardedInterstitial.IsLoaded) {
 					adRewardedInterstitial.Show ();
 				}
@@ -277,7 +277,7 @@ namespace _4Numbers
 				};
 			}
 			else {
-				popUpTextReview.Visibility = ViewStates.Gone;
+				popUpTextVideo.Visibility = ViewStates.Gone;
 			}
 			dialog.Show ();
 		}
